@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class hurdleScriptCenter : MonoBehaviour {
+
+	void OnCollisionEnter(Collision col)
+	{
+		if(col.gameObject.tag == "head")
+		{ print("HEAD");
+		 CharacterAnimatorScript.isHead = true;
+		}
+		// The shared check flag makes sure only the first hurdle part hit turns the player into a
+		// ragdoll.
+		if(col.gameObject.tag=="Player" && CharacterAnimatorScript.check==false)
+		{ ExtraFun(col.gameObject);
+		}
+	}
+
+	void ExtraFun(GameObject obj)
+	{
+		  obj.gameObject.transform.GetChild(0).GetComponent<Collider>().enabled = false;
+		    obj.gameObject.tag="Untagged";
+			print("HIT");
+		    CharacterAnimatorScript.check = true;
+		    obj.transform.GetChild(0).gameObject.GetComponent<RotateCharcterScript>().enabled = false;
+
+		     // Argument 3 marks a centre hit; the inner part passes 2 and the outer part 1.
+		     CharacterAnimatorScript.instance.ChangeToRagdoll(3);
+		    this.enabled =false;
+		print("CENTER");
+	}
+
+}
