@@ -186,9 +186,9 @@ public class CheckPontsScript : MonoBehaviour
 	void GameIsCompleted ()
 	{
 		CompleteDialoige.SetActive (true);
-		// "T_Levels" defaults to 1 and grows only when the shown level equals it, unlocking one
-		// new level.
-		int showLevel = PlayerPrefs.GetInt ("C_Level");
+		// "C_Level" and "T_Levels" both default to level 1; "T_Levels" grows only when the shown
+		// level equals it, unlocking one new level.
+		int showLevel = PlayerPrefs.GetInt ("C_Level", 1);
 		int TotalLevel = PlayerPrefs.GetInt ("T_Levels",1);
 		if(showLevel == TotalLevel){
 			TotalLevel += 1;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Activates the chosen character from "SelectedVehicle" and shares it through SelectedCharcter for
+/// Activates the chosen character from "SelectedChar" and shares it through SelectedCharcter for
 /// other scripts.
 /// </summary>
 public class characterManagerScript : MonoBehaviour
@@ -12,8 +12,9 @@ public class characterManagerScript : MonoBehaviour
 
 	void Awake ()
 	{
-		// Reads "SelectedVehicle", unlike CharacterAnimatorScript, which reads "SelectedChar".
-		int selectedVehicle = PlayerPrefs.GetInt ("SelectedVehicle");
+		// Reads "SelectedChar", written by the character selection screen, as
+		// CharacterAnimatorScript does.
+		int selectedVehicle = PlayerPrefs.GetInt ("SelectedChar");
 		if (selectedVehicle < 0) {
 			selectedVehicle = 0;
 		}

@@ -19,16 +19,28 @@ public abstract class Game
 	}
 
 	/// <summary>
-	/// Runs the commands and returns what they printed.
+	/// Everything printed since the game started.
+	/// </summary>
+	protected string Printed {
+		get { return output.ToString (); }
+	}
+
+	/// <summary>
+	/// Runs the commands and returns what they printed, which holds no exception.
 	/// </summary>
 	protected string Play (params string[] commands)
+	{
+		string printed = Run (commands);
+		Assert.DoesNotContain ("Exception", printed);
+		return printed;
+	}
+
+	protected string Run (params string[] commands)
 	{
 		int from = output.GetStringBuilder ().Length;
 		foreach (string command in commands)
 			Host.Run (command);
-		string printed = output.ToString ().Substring (from);
-		Assert.DoesNotContain ("Exception", printed);
-		return printed;
+		return output.ToString ().Substring (from);
 	}
 
 	/// <summary>
