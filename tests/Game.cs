@@ -43,12 +43,17 @@ public abstract class Game
 		return output.ToString ().Substring (from);
 	}
 
+	protected void ToLevelSelection ()
+	{
+		Play ("click MainMenuScript.PlayClicked", "wait 1.1", "click CharacterSelectionScript.SelectButtonClicked", "wait 2.1");
+	}
+
 	/// <summary>
 	/// From the main menu to FlipScene, at a level (1 to 8) and sub-level, with the first character.
 	/// </summary>
 	protected void ToFlipScene (int level = 1, int subLevel = 0)
 	{
-		Play ("click MainMenuScript.PlayClicked", "wait 1.1", "click CharacterSelectionScript.SelectButtonClicked", "wait 2.1");
+		ToLevelSelection ();
 		for (int i = 1; i < level; i++)
 			Play ("click LevelSelectionScript.RightClicked");
 		Play ("click LevelSelectionScript.SelectLevel " + subLevel, "wait 1.1");

@@ -4,11 +4,6 @@ using Xunit;
 
 public class LevelSelectionTests : Game
 {
-	void Open ()
-	{
-		Play ("click MainMenuScript.PlayClicked", "wait 1.1", "click CharacterSelectionScript.SelectButtonClicked", "wait 2.1");
-	}
-
 	// J7: the stored stars show on level 2's points, and a sub-level is chosen.
 	[Fact]
 	public void BrowseAndSelectASubLevel ()
@@ -16,7 +11,7 @@ public class LevelSelectionTests : Game
 		PlayerPrefs.SetInt ("TotalStars1", 15);
 		PlayerPrefs.SetInt ("TotalStars2", 5);
 		PlayerPrefs.SetInt ("Star2Sub4", 2);
-		Open ();
+		ToLevelSelection ();
 		Play ("click LevelSelectionScript.RightClicked");
 		Assert.Equal (2, PlayerPrefs.GetInt ("CurrentLevel"));
 		Assert.Equal ("5 / 18", TextOf ("Canvas/TotalStars"));
@@ -33,7 +28,7 @@ public class LevelSelectionTests : Game
 	public void LevelLockedBelowFifteenStarsOnThePreviousOne ()
 	{
 		PlayerPrefs.SetInt ("TotalStars2", 14);
-		Open ();
+		ToLevelSelection ();
 		Play ("click LevelSelectionScript.RightClicked", "click LevelSelectionScript.RightClicked");
 		Assert.True (Shown ("Canvas/Level3/Lock0"));
 		Assert.False (Shown ("Canvas/Level3/Point0"));
@@ -43,7 +38,7 @@ public class LevelSelectionTests : Game
 	[Fact]
 	public void ArrowsAreOffAtEachEnd ()
 	{
-		Open ();
+		ToLevelSelection ();
 		for (int level = 1; level <= 8; level++) {
 			if (level > 1)
 				Play ("click LevelSelectionScript.RightClicked");
