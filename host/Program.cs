@@ -75,8 +75,7 @@ public static class Host
 	{
 		string[] parts = target.Split ('.');
 		Type type = typeof (MainMenuScript).Assembly.GetType (parts [0]);
-		Component component = Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components)
-			.FirstOrDefault (c => type != null && type.IsInstanceOfType (c));
+		Component component = type == null ? null : Engine.ActiveComponents ().FirstOrDefault (type.IsInstanceOfType);
 		MethodInfo method = component && parts.Length == 2 ? type.GetMethod (parts [1]) : null;
 		if (method == null) {
 			Console.WriteLine ("no " + target + " in " + Engine.sceneName);

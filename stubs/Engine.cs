@@ -116,6 +116,14 @@ namespace UnityEngine
 			StartAll ();
 		}
 
+		/// <summary>
+		/// The components of active objects, enabled or not.
+		/// </summary>
+		internal static IEnumerable<Component> ActiveComponents ()
+		{
+			return objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components);
+		}
+
 		static List<MonoBehaviour> Behaviours ()
 		{
 			return objects.Where (go => go.running).SelectMany (go => go.components).OfType<MonoBehaviour> ().ToList ();

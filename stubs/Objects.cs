@@ -68,7 +68,7 @@ namespace UnityEngine
 		/// </summary>
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			return Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components).OfType<T> ().FirstOrDefault ();
+			return Engine.ActiveComponents ().OfType<T> ().FirstOrDefault ();
 		}
 
 		public static GameObject Instantiate (GameObject original)
