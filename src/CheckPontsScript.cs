@@ -166,7 +166,7 @@ public class CheckPontsScript : MonoBehaviour
 		int previousFlipStatus = PlayerPrefs.GetInt ("Flips");
 		int previousJumpStatus = PlayerPrefs.GetInt ("Jumps");
 
-		// Stores the best flip total per level under "Flips" plus the level number.
+		// Stores the most flips of one jump per level under "Flips" plus the level number.
 		if (PlayerPrefs.GetInt ("Flips" + currentLevel) < (FlipCounts.tempFlipCount + previousFlipStatus)) {
 			PlayerPrefs.SetInt ("Flips" + currentLevel, FlipCounts.tempFlipCount + previousFlipStatus);
 		}

@@ -17,8 +17,7 @@ public class FlipCounts : MonoBehaviour
 	public void flipsssss ()
 	{
 		flipCount++;
-		// Copies the running total, so tempFlipCount equals flipCount right after every flip.
-		tempFlipCount = flipCount;
+		tempFlipCount++;
 		print("Total Flips" + flipCount);
 	}
 }

@@ -62,13 +62,12 @@ public class GameFailScript : MonoBehaviour
 				                               "easetype", iTween.EaseType.easeInOutExpo,
 				                               "onupdate", "ChangeFlipText",
 				                               "oncomplete","UpdateCoinsText"));
-		// The award is saved only after this wait, so the panel must stay active for 2 seconds or
-		// the award is lost.
-		yield return new WaitForSeconds(2.0f);
-
+		// The award is saved before this wait, so leaving the panel at once keeps it.
 		int cash =  PlayerPrefs.GetInt("Cash");
 		cash += flipsAward;
 		PlayerPrefs.SetInt("Cash",cash);
+		yield return new WaitForSeconds(2.0f);
+
 		FlipsAwardObj.SetActive(false);
 	}
 

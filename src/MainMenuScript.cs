@@ -79,9 +79,7 @@ public class MainMenuScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// GetKey stays true while the key is held, so the dialog is re-opened and an ad may be
-		// shown on every frame.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			ShowExitdialouge();
 		}

@@ -23,11 +23,6 @@ namespace UnityEngine
 	/// </summary>
 	public static class Input
 	{
-		public static bool GetKey (KeyCode key)
-		{
-			return Engine.key == key;
-		}
-
 		public static bool GetKeyDown (KeyCode key)
 		{
 			return Engine.key == key;

@@ -32,7 +32,10 @@ public class PoolTests : Game
 		Assert.Equal (6, LevelsHandlerScript.point);
 		Assert.False (Shown ("Canvas/CompleteBox"));
 		Assert.True (Shown (Parent));
+		// The most flips of one jump are kept: 2 in this one, 4 in the run.
+		Play ("click CharacterAnimatorScript.StopRotateParent", "click CharacterAnimatorScript.Curl", "wait 1");
 		Enter ();
+		Assert.Equal (2, PlayerPrefs.GetInt ("Flips1"));
 		Enter ();
 		Play ("touch Pool Foot");
 		Assert.True (Shown ("Canvas/CompleteDialog"));
@@ -129,7 +132,8 @@ public class PoolTests : Game
 		Assert.Equal ("0", TextOf ("Canvas/ResultPanel/Jumps"));
 		Assert.Equal ("3", TextOf ("Canvas/ResultPanel/Flips"));
 		Assert.Equal ("3", TextOf ("Canvas/ResultPanel/BestFlips"));
-		Assert.Equal (12, PlayerPrefs.GetInt ("Cash"));
+		// The flip award is saved as the panel shows, so leaving at once keeps it.
+		Assert.Equal (13, PlayerPrefs.GetInt ("Cash"));
 		Play ("wait 0.5");
 		Assert.Equal ("2", TextOf ("Canvas/ResultPanel/Coins"));
 		Play ("wait 1.6");
