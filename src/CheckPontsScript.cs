@@ -264,13 +264,13 @@ public class CheckPontsScript : MonoBehaviour
 		FindObjectOfType<PlayerScript> ().enabled = true;
 		FindObjectOfType<SmoothFollow> ().enabled = true;
 		// Restores the camera view for the current point to its starting local position.
-		var PrePos = InitialPositions[LevelsHandlerScript.point];
+		var initialPosition = InitialPositions[LevelsHandlerScript.point];
 
-		CamViews[LevelsHandlerScript.point].transform.localPosition=new Vector3(PrePos.transform.localPosition.x,
-				PrePos.transform.localPosition.y,
-				PrePos.transform.localPosition.z);
+		CamViews[LevelsHandlerScript.point].transform.localPosition=new Vector3(initialPosition.transform.localPosition.x,
+				initialPosition.transform.localPosition.y,
+				initialPosition.transform.localPosition.z);
 		
-		print(PrePos.transform.localPosition);
+		print(initialPosition.transform.localPosition);
 
 		over = false;
 		GetComponent<BoxCollider>().enabled = true;

@@ -14,7 +14,7 @@ public class FlipCounts : MonoBehaviour
 		flipCount = tempFlipCount = 0;
 	}
 
-	public void flipsssss ()
+	public void CountFlip ()
 	{
 		flipCount++;
 		tempFlipCount++;

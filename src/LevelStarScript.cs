@@ -11,7 +11,7 @@ public class LevelStarScript : MonoBehaviour {
     public GameObject[] stars4;
     public GameObject[] stars5;
     public GameObject[] stars6;
-    GameObject[,] meteorArray;
+    GameObject[,] subLevelStars;
 
     private void OnEnable()
     {
@@ -28,17 +28,17 @@ public class LevelStarScript : MonoBehaviour {
         {
             Locks[b] = transform.GetChild(b + 6).gameObject;
         }
-        meteorArray = new GameObject[7, 3];
+        subLevelStars = new GameObject[7, 3];
 
         // Each stars array needs at least three entries.
         for (int i = 0; i < 3; i++)
         {
-            meteorArray[0, i] = stars1[i];
-            meteorArray[1, i] = stars2[i];
-            meteorArray[2, i] = stars3[i];
-            meteorArray[3, i] = stars4[i];
-            meteorArray[4, i] = stars5[i];
-            meteorArray[5, i] = stars6[i];
+            subLevelStars[0, i] = stars1[i];
+            subLevelStars[1, i] = stars2[i];
+            subLevelStars[2, i] = stars3[i];
+            subLevelStars[3, i] = stars4[i];
+            subLevelStars[4, i] = stars5[i];
+            subLevelStars[5, i] = stars6[i];
         }
 
         int level = PlayerPrefs.GetInt("CurrentLevel");
@@ -61,20 +61,20 @@ public class LevelStarScript : MonoBehaviour {
         }
     }
 
-    void SetStarStatus(int cccc)
+    void SetStarStatus(int level)
     {
         int subLevel = PlayerPrefs.GetInt("SubLevel");
-        print("LEVEL NO : " + cccc);
+        print("LEVEL NO : " + level);
         for (int l = 0; l < 6; l++)
         {
 
-            int s = PlayerPrefs.GetInt("Star" + cccc + "Sub" + l);
+            int s = PlayerPrefs.GetInt("Star" + level + "Sub" + l);
             print("Stars Count : " + s);
             // A stored count above 3 would run past the three star slots.
             for (int i = 0; i < s; i++)
             {
-                print("AAA : " + meteorArray[l, i].gameObject.name);
-                meteorArray[l, i].SetActive(true);
+                print("AAA : " + subLevelStars[l, i].gameObject.name);
+                subLevelStars[l, i].SetActive(true);
             }
 
         }

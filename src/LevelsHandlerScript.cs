@@ -36,11 +36,11 @@ public class LevelsHandlerScript : MonoBehaviour {
 		LevelChild = Level.transform.GetChild(checkPointNo).gameObject;
 		LevelChild.SetActive(true);
 		print("hakjsdhasjkhdaskd : "+ LevelChild.transform.eulerAngles.y);
-		float osdfj = LevelChild.transform.eulerAngles.y;
-		print("MIEOSD : "+ osdfj);
+		float checkPointYaw = LevelChild.transform.eulerAngles.y;
+		print("MIEOSD : "+ checkPointYaw);
 		Player.transform.position = LevelChild.transform.position;
 		Player.transform.eulerAngles = new Vector3(LevelChild.transform.eulerAngles.x,
-			                                        osdfj,LevelChild.transform.eulerAngles.z);
+			                                        checkPointYaw,LevelChild.transform.eulerAngles.z);
 		lastCheckPointPosition = LevelChild.transform;
 		point = checkPointNo;
 	}

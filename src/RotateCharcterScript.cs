@@ -15,7 +15,7 @@ public class RotateCharcterScript : MonoBehaviour
 		turned += step;
 		if (turned >= 360) {
 			turned -= 360;
-			FindObjectOfType<FlipCounts> ().flipsssss ();
+			FindObjectOfType<FlipCounts> ().CountFlip ();
 		}
 	}
 }
