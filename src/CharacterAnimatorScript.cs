@@ -232,7 +232,7 @@ public class CharacterAnimatorScript : MonoBehaviour
 	{
 		// Forward impulse grows with the quaternion x of the tilt, so a flatter parent gives a
 		// weaker throw, plus a fixed upward impulse of 2.
-		CharacterParent.GetComponent<Rigidbody> ().AddRelativeForce (new Vector3 (0, 0, 1) * 15 * Mathf.Abs (CharacterParent.transform.rotation.x), ForceMode.Impulse);
+		CharacterParent.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.forward * 15 * Mathf.Abs (CharacterParent.transform.rotation.x), ForceMode.Impulse);
 		CharacterParent.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.up * 2, ForceMode.Impulse);
 	}
 	public void Curl()

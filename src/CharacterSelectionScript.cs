@@ -172,7 +172,6 @@ public class CharacterSelectionScript : MonoBehaviour
 		// Character 0 is always selectable even if its status key is unset.
 		if (free == 1 || DefaultVehicle == 0) {
 			PlayerPrefs.SetInt ("SelectedChar", DefaultVehicle);
-			int currentlevel = PlayerPrefs.GetInt ("CurrentLevel");
 			StartCoroutine(ShowLoading());
 		} else {
 			BuyButtonClicked ();

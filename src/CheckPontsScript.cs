@@ -78,7 +78,7 @@ public class CheckPontsScript : MonoBehaviour
 		over =false;
 		PrePos = ChangePos = timlimit  = false;
 		// Levels are numbered from 1, so LevelsName is indexed at currentLevel - 1.
-		EnvText.text = LevelsName [currentLevel - 1] + string.Empty;
+		EnvText.text = LevelsName [currentLevel - 1];
 		CurrentRound = 1;
 		StartCoroutine (RoundsFun ());
 		CoinsScript.coins = 0;
@@ -135,7 +135,7 @@ public class CheckPontsScript : MonoBehaviour
 				flipText.text = string.Empty + FlipCounts.flipCount;
 				// Picks from the first five entries of enjoyText, so the array needs at least
 				// five.
-				EnjoyText.text = enjoyText [Random.Range (0, 5)].ToString ();
+				EnjoyText.text = enjoyText [Random.Range (0, 5)];
 				CompleteBox.SetActive (true);
 				JumpsAndFlipsStatus ();
 				// Point 8 is the last jump; at level 8 only the final dialog shows, otherwise the

@@ -14,7 +14,6 @@ public class PauseScript : MonoBehaviour
 	void Start () 
 	{
 		gamePaused = false;
-		int val = PlayerPrefs.GetInt("Controls");
 	}
 	
 	void ShowPauseDialouge()

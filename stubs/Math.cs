@@ -25,6 +25,10 @@ namespace UnityEngine
 			get { return new Vector3 (0, 1, 0); }
 		}
 
+		public static Vector3 forward {
+			get { return new Vector3 (0, 0, 1); }
+		}
+
 		public static Vector3 operator + (Vector3 a, Vector3 b)
 		{
 			return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
