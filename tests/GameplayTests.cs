@@ -21,7 +21,7 @@ public class GameplayTests : Game
 		Play ("click GamePlayScript.RestartPoint", "wait 0.1");
 	}
 
-	// J8: the chosen character, on level 2's fourth point, with the camera following.
+	// The chosen character, on level 2's fourth point, with the camera following.
 	[Fact]
 	public void StartPlacesTheChosenCharacter ()
 	{
@@ -43,7 +43,6 @@ public class GameplayTests : Game
 		Assert.Equal ("7", TextOf ("Canvas/HUD/Cash"));
 	}
 
-	// J9
 	[Fact]
 	public void TiltFreezesWhereStoppedAndThrows ()
 	{
@@ -59,7 +58,7 @@ public class GameplayTests : Game
 		Assert.False (body.isKinematic);
 	}
 
-	// J10: curl turns 400 degrees a second, straight 30.
+	// Curl turns 400 degrees a second, straight 30.
 	[Fact]
 	public void CurlAndStraightSpinAndCountFlips ()
 	{
@@ -72,7 +71,7 @@ public class GameplayTests : Game
 		Assert.Equal (80, Find (Parent + "/FinalCharacter").transform.localEulerAngles.x, 0);
 	}
 
-	// J11: an upright landing on the centre with a diamond.
+	// An upright landing on the centre with a diamond.
 	[Fact]
 	public void UprightLandingStandsAndScores ()
 	{
@@ -127,7 +126,6 @@ public class GameplayTests : Game
 		Assert.Equal (new[] { 1, 0, 1 }, landings.Select (s => Regex.Matches (s, "ad shown").Count));
 	}
 
-	// J12
 	[Fact]
 	public void ObstacleHitGoesRagdoll ()
 	{
@@ -139,7 +137,7 @@ public class GameplayTests : Game
 		Assert.False (Shown ("Canvas/HUD"));
 	}
 
-	// J13: the next point, then the wrap from the sixth to the first, then the same point again.
+	// The next point, then the wrap from the sixth to the first, then the same point again.
 	[Fact]
 	public void NextAndRestartPoint ()
 	{
@@ -160,7 +158,6 @@ public class GameplayTests : Game
 		Assert.Single (Object.FindObjectOfType<LevelsHandlerScript> ().transform.GetChild (0).GetComponentsInChildren<Transform> (), t => t.gameObject.activeSelf && t.name.StartsWith ("Point"));
 	}
 
-	// J14
 	[Fact]
 	public void PauseAndControls ()
 	{

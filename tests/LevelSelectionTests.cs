@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelSelectionTests : Game
 {
-	// J7: the stored stars show on level 2's points, and a sub-level is chosen.
+	// The stored stars show on level 2's points, and a sub-level is chosen.
 	[Fact]
 	public void BrowseAndSelectASubLevel ()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class LimbTests : Game
 {
-	// J19: the arm and the leg follow the body's angle, 5 degrees inside their hinge limits of -60..60;
+	// The arm and the leg follow the body's angle, 5 degrees inside their hinge limits of -60..60;
 	// the leg inverts it.
 	[Fact]
 	public void LimbsFollowTheBoneInsideTheirLimits ()

@@ -10,7 +10,6 @@ public class MenuTests : Game
 		Play ("click MainMenuScript.PlayClicked", "wait 1.1", "click CharacterSelectionScript.BackButtonClicked");
 	}
 
-	// J1
 	[Fact]
 	public void FirstStartWritesDefaultsAndAsksForPrivacyOnce ()
 	{
@@ -31,7 +30,6 @@ public class MenuTests : Game
 		Assert.False (Shown ("Canvas/MusicOn"));
 	}
 
-	// J2: every second visit until rated.
 	[Fact]
 	public void RateUsShowsOnEverySecondVisitUntilLiked ()
 	{
@@ -46,7 +44,6 @@ public class MenuTests : Game
 		Assert.False (Shown ("Canvas/RateDialog"));
 	}
 
-	// J3
 	[Fact]
 	public void PlayShowsLoadingThenTheShopASecondLater ()
 	{
@@ -58,7 +55,6 @@ public class MenuTests : Game
 		Assert.Contains ("load CharacterSelection", Play ("wait 0.2"));
 	}
 
-	// J4
 	[Fact]
 	public void EscapeAsksBeforeQuitting ()
 	{
@@ -69,7 +65,6 @@ public class MenuTests : Game
 		Assert.Contains ("quit", Play ("click MainMenuScript.ConfirmExit"));
 	}
 
-	// J5
 	[Fact]
 	public void SettingsAndLinks ()
 	{

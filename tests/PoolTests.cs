@@ -15,7 +15,7 @@ public class PoolTests : Game
 		return Play ("touch Pool Foot", "wait 1.7");
 	}
 
-	// J15: an entry is judged once; the last point completes the level and unlocks the next.
+	// An entry is judged once; the last point completes the level and unlocks the next.
 	[Fact]
 	public void EntriesUpToTheLastPointCompleteTheLevel ()
 	{
@@ -90,7 +90,7 @@ public class PoolTests : Game
 		Assert.Equal (2, PlayerPrefs.GetInt ("C_Level"));
 	}
 
-	// J16: a flop, then the retry offer whose bar runs out in 5 seconds.
+	// A flop, then the retry offer whose bar runs out in 5 seconds.
 	[Fact]
 	public void FlopThenTheRetryRunsOut ()
 	{
@@ -121,7 +121,7 @@ public class PoolTests : Game
 		Assert.Contains ("Complete cehckpoint", Play ("touch Pool Foot"));
 	}
 
-	// J17: 2 coins and 3 flips; the flip award is 3 / 2 rounded down.
+	// 2 coins and 3 flips; the flip award is 3 / 2 rounded down.
 	[Fact]
 	public void ResultPanelCountsCoinsAndHalfTheFlips ()
 	{
@@ -143,7 +143,7 @@ public class PoolTests : Game
 		Assert.Contains ("load LevelSelection", Play ("click GameFailScript.MapClicked"));
 	}
 
-	// J18: a body part collects a coin, with a sound only when Sound is on.
+	// A body part collects a coin, with a sound only when Sound is on.
 	[Fact]
 	public void CoinsAreCollectedByTheDiver ()
 	{
@@ -157,7 +157,7 @@ public class PoolTests : Game
 		Assert.Equal (2, CoinsScript.coins);
 	}
 
-	// J20: the music object outlives loads; the one a later main menu makes removes itself.
+	// The music object outlives loads; the one a later main menu makes removes itself.
 	[Fact]
 	public void OneMusicObjectAcrossScenes ()
 	{

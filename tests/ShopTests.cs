@@ -9,7 +9,7 @@ public class ShopTests : Game
 		Play ("click MainMenuScript.PlayClicked", "wait 1.1");
 	}
 
-	// J6: the video pays for character 1, which is bought and chosen.
+	// The video pays for character 1, which is bought and chosen.
 	[Fact]
 	public void BuyAndSelectACharacter ()
 	{
